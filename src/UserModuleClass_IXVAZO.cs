@@ -50,7 +50,7 @@ namespace UserModule_IXVAZO
                         { 
                         __context__.SourceCodeLine = 36;
                         // 9 is the length of "RS232Zone", so skipping it leaves the zone digits.
-                        NSTART = (ushort) (9) ; 
+                        NSTART = 9 ; 
                         } 
                     
                     else 
@@ -60,7 +60,7 @@ namespace UserModule_IXVAZO
                             { 
                             __context__.SourceCodeLine = 38;
                             // 6 is the length of "#*PORT", so skipping it leaves the port digits.
-                            NSTART = (ushort) (6) ; 
+                            NSTART = 6 ; 
                             } 
                         
                         } 
@@ -71,12 +71,12 @@ namespace UserModule_IXVAZO
                     NLEN = (ushort) ((Crestron.Logos.SplusLibrary.Functions.Find( "[" , FM_SWT_MOD___DOLLAR__) - 1)) ; 
                     __context__.SourceCodeLine = 41;
                     // STEMP holds at most 12 characters, so the prefix is cut to fit.
-                    STEMP__DOLLAR__  .UpdateValue ( Crestron.Logos.SplusLibrary.Functions.Left( FM_SWT_MOD___DOLLAR__ ,  (int) ( NLEN ) )  ) ; 
+                    STEMP__DOLLAR__  .UpdateValue ( Crestron.Logos.SplusLibrary.Functions.Left( FM_SWT_MOD___DOLLAR__ , NLEN )  ) ; 
                     __context__.SourceCodeLine = 42;
                     // Strips the first NSTART characters off STEMP. The stripped tag goes into
                     // SJUNK and is not used again, so STEMP keeps only the number. In the example
                     // "RS232Zone12" becomes "12".
-                    SJUNK__DOLLAR__  .UpdateValue ( Crestron.Logos.SplusLibrary.Functions.Remove (  (int) ( NSTART ), STEMP__DOLLAR__ )  ) ; 
+                    SJUNK__DOLLAR__  .UpdateValue ( Crestron.Logos.SplusLibrary.Functions.Remove ( NSTART, STEMP__DOLLAR__ )  ) ; 
                     __context__.SourceCodeLine = 43;
                     // The number picks the output. Outputs are indexed 1 to 32, matching the setup
                     // loop.
@@ -84,7 +84,7 @@ namespace UserModule_IXVAZO
                     // Sends everything up to and including "]\r\n" to that zone's output, taking
                     // it out of the buffer.
                     __context__.SourceCodeLine = 45;
-                    ((Crestron.Logos.SplusObjects.CrestronString)TO_COMPORT_MOD___DOLLAR__[ (int)( NZONE ) ] ) . UpdateValue ( Crestron.Logos.SplusLibrary.Functions.Remove( "]\r\n" , FM_SWT_MOD___DOLLAR__ )  ) ; 
+                    TO_COMPORT_MOD___DOLLAR__[ NZONE ] . UpdateValue ( Crestron.Logos.SplusLibrary.Functions.Remove( "]\r\n" , FM_SWT_MOD___DOLLAR__ )  ) ; 
                     __context__.SourceCodeLine = 46;
                     // Drops whatever followed the routed line.
                     Crestron.Logos.SplusLibrary.Functions.ClearBuffer (  FM_SWT_MOD___DOLLAR__  ) ; 
